@@ -60,6 +60,7 @@ public class GameSystemManager : MonoBehaviour
         PlayerPrefs.SetFloat("music_SD",0.5f);
         PlayerPrefs.SetFloat("SFX_SD",0.5f);
         SetupSound();
+        SetupSliders();
     }
 
    
