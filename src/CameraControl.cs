@@ -61,7 +61,8 @@ public class CameraControl : MonoBehaviour
             // keeps the grabbed spot under the finger.
             touchDirection =  touchStart - mainCamera.ScreenToWorldPoint(Input.mousePosition);
             mainCamera.gameObject.transform.position +=  touchDirection;
-            }else
+            }
+            if(mainCamera.gameObject.transform.position.x > moveXMax)
             {
             // Past the right limit the camera is snapped back onto moveXMax instead of being moved
             // further.
