@@ -46,10 +46,10 @@ public static class Build
 
     public static TextMeshProUGUI Label(Button button) => button.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
 
-    // Sliders run 0 to 100.
+    // Sliders run 0 to 100 in whole numbers.
     public static Slider Sld(GameObject parent, string name, Action<float> onChange)
     {
-        Slider slider = Add<Slider>(Obj(name, parent), "maxValue", 100f);
+        Slider slider = Add<Slider>(Obj(name, parent), "maxValue", 100f, "wholeNumbers", true);
         slider.onValueChanged.Add(onChange);
         return slider;
     }

@@ -9,16 +9,17 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         public float minValue, maxValue = 1;
+        public bool wholeNumbers;
         public readonly List<Action<float>> onValueChanged = new List<Action<float>>();
         float current;
 
-        // Clamped to the range; the listeners run when the value changes.
+        // Clamped to the range (and rounded for whole numbers); the listeners run when it changes.
         public float value
         {
             get => current;
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp(wholeNumbers ? MathF.Round(value) : value, minValue, maxValue);
                 if (v == current) return;
                 current = v;
                 foreach (Action<float> listener in onValueChanged.ToArray()) Engine.Call(() => listener(v));
