@@ -8,7 +8,8 @@ using static Build;
 
 public static class GameScene
 {
-    public static readonly int[] Costs = { 500, 1500, 3000 };
+    // Per tower template: its cost and its shoot and hit sound id.
+    static readonly int[] Costs = { 500, 1500, 3000 }, Sounds = { 1, 3, 4 };
 
     public static void Build()
     {
@@ -92,7 +93,7 @@ public static class GameScene
         for (int i = 0; i < towers.Length; i++)
         {
             int kind = i;
-            Btn(building, towers[i].name, e => buildTower.UpdateHcoins(Costs[kind]), e => buildTower.BuildTowerType(kind), e => buttons.Play_Building_Button_SFX(kind + 1));
+            Btn(building, towers[i].name, e => buildTower.UpdateHcoins(Costs[kind]), e => buildTower.BuildTowerType(kind), e => buttons.Play_Building_Button_SFX(Sounds[kind]));
         }
         Btn(building, "Cancel", e => buildTower.Cancle(), cancel);
 
@@ -137,11 +138,10 @@ public static class GameScene
         Add<Animator>(pivot);
         Add<BoxCollider2D>(bulletObj, "size", new Vector2(0.3f, 0.3f));
         Add<SpriteRenderer>(Obj("Sprite", bulletObj));
-        int sound = new[] { 1, 3, 4 }[kind];
         Bullet bullet = Add<Bullet>(bulletObj, "src", Add<AudioSource>(bulletObj), "soundManagerData", Assets.sounds, "mainTower", root.transform,
-            "speed", speed, "hitSFXid", sound, "rotationSpeed", 20, "damage", damage, "default_damage", damage, "isExplodeTower", kind == 1);
+            "speed", speed, "hitSFXid", Sounds[kind], "rotationSpeed", 20, "damage", damage, "default_damage", damage, "isExplodeTower", kind == 1);
         Tower tower = Add<Tower>(root, "src", Add<AudioSource>(root), "soundManagerData", Assets.sounds, "bullet", bullet, "tower_obj", root,
-            "bullet_obj", bulletObj, "shootPos_obj", shootPoint, "pivot_obj", pivot, "rotationSpeed", 10, "shootSFXid", sound, "animatorName", "Shoot",
+            "bullet_obj", bulletObj, "shootPos_obj", shootPoint, "pivot_obj", pivot, "rotationSpeed", 10, "shootSFXid", Sounds[kind], "animatorName", "Shoot",
             "isExplodeTower", kind == 1, "isRotatableTower", kind == 0, "default_cost", Costs[kind], "cost", Costs[kind],
             "default_fireRate", fireRate, "fireRate", fireRate, "default_range", range, "range", range);
         Set(bullet, "tower", tower);

@@ -67,3 +67,10 @@ public abstract class Driver : IDisposable
         File.Delete(prefs);
     }
 }
+
+// Floats compared to three decimals.
+public class Near : System.Collections.Generic.IEqualityComparer<(float, float)>
+{
+    public bool Equals((float, float) a, (float, float) b) => System.Math.Abs(a.Item1 - b.Item1) < 1e-3 && System.Math.Abs(a.Item2 - b.Item2) < 1e-3;
+    public int GetHashCode((float, float) a) => 0;
+}
