@@ -75,7 +75,7 @@ public class ControlsTests : Driver
         Enter();
         Run("drag 0 0 -3 1");
         Assert.Equal((3f, -1f), (At("Shaker/Camera").x, At("Shaker/Camera").y), new Near());
-        Run("drag 0 0 -40 0");
+        Run("drag 0 0 -22 0");
         Assert.Equal(5 * 3.835f, At("Shaker/Camera").x);
         Camera camera = Get<Camera>("Shaker/Camera");
         Run("pinch 100 8000");
