@@ -33,10 +33,10 @@ public static class Program
     {
         string[] words = line.Trim().Split(' ', 2);
         string rest = words.Length > 1 ? words[1].Trim() : "";
-        float[] n = null;
+        float[] n = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+            .Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
         try
         {
-            n = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
             GameObject target;
             switch (words[0])
             {

@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float x, y, z, w;
         internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
