@@ -46,12 +46,17 @@ public static class Build
 
     public static TextMeshProUGUI Label(Button button) => button.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
 
-    // Sliders run 0 to 100 in whole numbers.
-    public static Slider Sld(GameObject parent, string name, Action<float> onChange)
+    // A sound settings panel's part: Music and SFX sliders (0 to 100 in whole numbers) with value
+    // texts, and Apply, Cancel and Reset.
+    public static void SoundSettings(GameObject panel, GameSystemManager system, Action<BaseEventData> click, Action<BaseEventData> cancel)
     {
-        Slider slider = Add<Slider>(Obj(name, parent), "maxValue", 100f, "wholeNumbers", true);
-        slider.onValueChanged.Add(onChange);
-        return slider;
+        Slider music = Add<Slider>(Obj("Music", panel), "maxValue", 100f, "wholeNumbers", true), sfx = Add<Slider>(Obj("SFX", panel), "maxValue", 100f, "wholeNumbers", true);
+        music.onValueChanged.Add(v => system.ChangeMusic(v));
+        sfx.onValueChanged.Add(v => system.ChangeSFX(v));
+        Set(system, "Music_SL", music, "Music_value_TM", Text(panel, "MusicValue", "0"), "SFX_SL", sfx, "SFX_value_TM", Text(panel, "SFXValue", "0"));
+        Btn(panel, "Apply", e => system.ApplySoundChanges(), click);
+        Btn(panel, "Cancel", e => system.CancelSoundSave(), cancel);
+        Btn(panel, "Reset", e => system.ResetSound(), click);
     }
 
     public static Action<BaseEventData> Go(GameObject from, GameObject to) => e => { from.SetActive(false); to.SetActive(true); };

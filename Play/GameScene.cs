@@ -114,11 +114,7 @@ public static class GameScene
         Btn(pause, "MusicOff", e => buttons.Mute_Unmute_Music(0), click);
         Btn(pause, "AmbientOn", e => buttons.Mute_Unmute_Ambient(100), click);
         Btn(pause, "AmbientOff", e => buttons.Mute_Unmute_Ambient(0), click);
-        Set(system, "Music_SL", Sld(settings, "Music", v => system.ChangeMusic(v)), "Music_value_TM", Text(settings, "MusicValue", "0"),
-            "SFX_SL", Sld(settings, "SFX", v => system.ChangeSFX(v)), "SFX_value_TM", Text(settings, "SFXValue", "0"));
-        Btn(settings, "Apply", e => system.ApplySoundChanges(), click);
-        Btn(settings, "Cancel", e => system.CancelSoundSave(), cancel);
-        Btn(settings, "Reset", e => system.ResetSound(), click);
+        SoundSettings(settings, system, click, cancel);
         Btn(settings, "Back", e => handler.SetTime(5), e => settings.SetActive(false), cancel);
         foreach (GameObject panel in new[] { pause, gameOver })
         {

@@ -37,12 +37,8 @@ public static class MenuScene
             creditsButton = Btn(options, "Credits", Go(options, credits), click);
         Btn(options, "Back", Go(options, main), cancel);
 
-        Set(system, "Music_aud", music, "SFX_aud", sfx,
-            "Music_SL", Sld(sound, "Music", v => system.ChangeMusic(v)), "Music_value_TM", Text(sound, "MusicValue", "0"),
-            "SFX_SL", Sld(sound, "SFX", v => system.ChangeSFX(v)), "SFX_value_TM", Text(sound, "SFXValue", "0"));
-        Btn(sound, "Apply", e => system.ApplySoundChanges(), click);
-        Btn(sound, "Cancel", e => system.CancelSoundSave(), cancel);
-        Btn(sound, "Reset", e => system.ResetSound(), click);
+        Set(system, "Music_aud", music, "SFX_aud", sfx);
+        SoundSettings(sound, system, click, cancel);
         Btn(sound, "Back", Go(sound, options), cancel);
 
         foreach (string line in Assets.languages.text.Split('\n').Where(l => l.Length > 0))
