@@ -166,9 +166,8 @@ namespace UnityEngine
             foreach (Component c in g.components.Where(c => !(c is Transform)))
             {
                 text.AppendLine(c.GetType().Name);
-                for (Type type = c.GetType(); type != typeof(Component); type = type.BaseType)
-                    foreach (FieldInfo f in type.GetFields(Fields).Where(f => !f.Name.Contains('<')))
-                        text.AppendLine($"  {f.Name} = {Format(f.GetValue(c))}");
+                foreach (FieldInfo f in FieldsOf(c).Where(f => !f.Name.Contains('<')))
+                    text.AppendLine($"  {f.Name} = {Format(f.GetValue(c))}");
             }
             return text.ToString();
         }
@@ -244,12 +243,18 @@ namespace UnityEngine
                 foreach (GameObject d in Tree(child.gameObject, activeOnly)) yield return d;
         }
 
+        static void Awake(MonoBehaviour b)
+        {
+            b.awoken = true;
+            Send(b, "Awake");
+        }
+
         static void Wake(GameObject g)
         {
             if (!g.activeInHierarchy) return;
             foreach (GameObject d in Tree(g, true).ToArray())
                 foreach (MonoBehaviour b in d.components.OfType<MonoBehaviour>().ToArray())
-                    if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
+                    if (!b.awoken) Awake(b);
         }
 
         internal static void SetActive(GameObject g, bool value)
@@ -268,7 +273,7 @@ namespace UnityEngine
             if (component is MonoBehaviour b && !g.asset)
             {
                 behaviours.Add(b);
-                if (!building && g.activeInHierarchy) { b.awoken = true; Send(b, "Awake"); }
+                if (!building && g.activeInHierarchy) Awake(b);
             }
             return component;
         }
@@ -311,9 +316,8 @@ namespace UnityEngine
             copy.transform.SetParent(parent);
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component c && !(c is Transform))
-                    for (Type type = c.GetType(); type != typeof(Component); type = type.BaseType)
-                        foreach (FieldInfo f in type.GetFields(Fields))
-                            if (f.IsPublic || f.IsDefined(typeof(SerializeField))) f.SetValue(pair.Value, Remap(f.GetValue(c), map));
+                    foreach (FieldInfo f in FieldsOf(c))
+                        if (f.IsPublic || f.IsDefined(typeof(SerializeField))) f.SetValue(pair.Value, Remap(f.GetValue(c), map));
             building = wasBuilding;
             if (!building) Wake(copy);
             return (T)map[original];
@@ -332,6 +336,13 @@ namespace UnityEngine
                 map[c] = AddComponent(n, (Component)Activator.CreateInstance(c.GetType()));
             foreach (Transform child in g.transform.children) Copy(child.gameObject, n.transform, map);
             return n;
+        }
+
+        // A component's fields, from its own type up to (not including) Component.
+        static IEnumerable<FieldInfo> FieldsOf(Component c)
+        {
+            for (Type type = c.GetType(); type != typeof(Component); type = type.BaseType)
+                foreach (FieldInfo f in type.GetFields(Fields)) yield return f;
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)
@@ -413,7 +424,7 @@ namespace UnityEngine
             Call(build);
             building = false;
             foreach (MonoBehaviour b in behaviours.ToArray())
-                if (!b.awoken && b.gameObject.activeInHierarchy) { b.awoken = true; Send(b, "Awake"); }
+                if (!b.awoken && b.gameObject.activeInHierarchy) Awake(b);
         }
 
         // ---- clicks and triggers ----
