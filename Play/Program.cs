@@ -1,6 +1,6 @@
 // The start: makes the assets, registers a builder for each scene, loads the first scene (0, or the
-// index given) and runs the commands read from standard input. PlayerPrefs live in PlayerPrefs.txt
-// in the working directory.
+// index given), runs its first frame and then the commands read from standard input. PlayerPrefs
+// live in PlayerPrefs.txt in the working directory.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -25,6 +25,7 @@ public static class Program
         for (int map = 1; map <= 6; map++) Engine.AddScene(map, GameScene.Build);
         Engine.AddScene(7, ToolsScene.Build);
         Engine.Load(scene);
+        Engine.Frame();
     }
 
     // One command: press PATH, slide PATH VALUE, click X Y, drag X1 Y1 X2 Y2, pinch FROM TO,
@@ -59,7 +60,9 @@ public static class Program
                     else if ((target = Find(rest)) != null) Console.Write(Engine.List(target));
                     break;
                 case "show":
-                    if ((target = Find(rest)) != null) Console.Write(Engine.Show(target));
+                    ScriptableObject data = new ScriptableObject[] { Assets.waypoints, Assets.plots, Assets.tileMaps, Assets.sounds }.FirstOrDefault(a => a.name == rest);
+                    if (Engine.Find(rest) == null && data != null) Console.Write(Engine.Show(data));
+                    else if ((target = Find(rest)) != null) Console.Write(Engine.Show(target));
                     break;
                 case "quit": Engine.quit = true; break;
                 default: Console.WriteLine($"unknown command: {words[0]}"); break;

@@ -163,13 +163,19 @@ namespace UnityEngine
         {
             Transform t = g.transform;
             var text = new StringBuilder($"{g.name} active={g.activeSelf} position={t.position} scale={t.localScale} rotation={t.rotation} layer={g.layer}\n");
-            foreach (Component c in g.components.Where(c => !(c is Transform)))
-            {
-                text.AppendLine(c.GetType().Name);
-                foreach (FieldInfo f in FieldsOf(c).Where(f => !f.Name.Contains('<')))
-                    text.AppendLine($"  {f.Name} = {Format(f.GetValue(c))}");
-            }
+            foreach (Component c in g.components.Where(c => !(c is Transform))) Show(c, text);
             return text.ToString();
+        }
+
+        // A data asset's fields, listed as a component's are.
+        public static string Show(ScriptableObject data) => Show(data, new StringBuilder()).ToString();
+
+        static StringBuilder Show(Object o, StringBuilder text)
+        {
+            text.AppendLine(o.GetType().Name);
+            foreach (FieldInfo f in FieldsOf(o).Where(f => !f.Name.Contains('<')))
+                text.AppendLine($"  {f.Name} = {Format(f.GetValue(o))}");
+            return text;
         }
 
         // ---- the frame loop ----
@@ -180,6 +186,7 @@ namespace UnityEngine
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;
             realTime += Step;
+            StartPending();
             if (click is Vector3 at)
             {
                 click = null;
@@ -187,11 +194,7 @@ namespace UnityEngine
                 Input.down = Input.held = true;
                 MouseDown(at);
             }
-            for (int i = 0; i < behaviours.Count; i++)
-            {
-                MonoBehaviour b = behaviours[i];
-                if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
-            }
+            StartPending();
             foreach (MonoBehaviour b in behaviours.ToArray()) if (b.started && Live(b)) Send(b, "Update");
             foreach (Routine r in routines.ToArray())
                 if (!r.stopped && r.frame < Time.frameCount && (r.real ? realTime : time) >= r.at - 1e-6) Advance(r);
@@ -205,6 +208,16 @@ namespace UnityEngine
                 AsyncOperation done = loading;
                 Swap(nextScene);
                 done.isDone = true;
+            }
+        }
+
+        // Start comes before a script's first click and first Update.
+        static void StartPending()
+        {
+            for (int i = 0; i < behaviours.Count; i++)
+            {
+                MonoBehaviour b = behaviours[i];
+                if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
             }
         }
 
@@ -339,9 +352,9 @@ namespace UnityEngine
         }
 
         // A component's fields, from its own type up to (not including) Component.
-        static IEnumerable<FieldInfo> FieldsOf(Component c)
+        static IEnumerable<FieldInfo> FieldsOf(Object c)
         {
-            for (Type type = c.GetType(); type != typeof(Component); type = type.BaseType)
+            for (Type type = c.GetType(); type != typeof(Component) && type != typeof(ScriptableObject); type = type.BaseType)
                 foreach (FieldInfo f in type.GetFields(Fields)) yield return f;
         }
 

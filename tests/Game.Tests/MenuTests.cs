@@ -26,13 +26,14 @@ public class MenuTests : Driver
     [Fact]
     public void FirstStartShowsEnglishSilentSlidersAndSetsTheScreen()
     {
-        Run("wait 0.5");
         Assert.Equal(Expected(0), Shown());
+        float scrolled = Get<RawImage>("Canvas/Background").uvRect.position.x;
+        Run("wait 0.5");
         Assert.Equal(0, Get<Slider>("Canvas/Sound/Music").value);
         Assert.Equal("0", Text("Canvas/Sound/SFXValue"));
         Assert.Equal(0, Get<AudioSource>("Music").volume);
         Assert.Equal((60, 0, SleepTimeout.NeverSleep), (Application.targetFrameRate, QualitySettings.vSyncCount, Screen.sleepTimeout));
-        Assert.Equal(0.025f, Get<RawImage>("Canvas/Background").uvRect.position.x, 3);
+        Assert.Equal(0.025f, Get<RawImage>("Canvas/Background").uvRect.position.x - scrolled, 3);
     }
 
     [Fact]

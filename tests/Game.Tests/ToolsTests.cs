@@ -12,7 +12,7 @@ public class ToolsTests : Driver
     public void MapGeneratorLaysBoxesOnePerDelayInRowsAndColumns()
     {
         Transform generator = Find("MapGenerator").transform;
-        for (int step = 0, count = 0; step < 12; step++, count = generator.childCount)
+        for (int step = 0, count = generator.childCount; step < 12; step++, count = generator.childCount)
         {
             Run("wait 0.5");
             Assert.InRange(generator.childCount - count, 0, 1);
