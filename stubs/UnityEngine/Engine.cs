@@ -193,8 +193,8 @@ namespace UnityEngine
                 Input.pointer = at;
                 Input.down = Input.held = true;
                 MouseDown(at);
+                StartPending();
             }
-            StartPending();
             foreach (MonoBehaviour b in behaviours.ToArray()) if (b.started && Live(b)) Send(b, "Update");
             foreach (Routine r in routines.ToArray())
                 if (!r.stopped && r.frame < Time.frameCount && (r.real ? realTime : time) >= r.at - 1e-6) Advance(r);
@@ -211,7 +211,7 @@ namespace UnityEngine
             }
         }
 
-        // Start comes before a script's first click and first Update.
+        // Start comes before a script's first click and first Update (again after a click, for what it made).
         static void StartPending()
         {
             for (int i = 0; i < behaviours.Count; i++)
@@ -351,7 +351,7 @@ namespace UnityEngine
             return n;
         }
 
-        // A component's fields, from its own type up to (not including) Component.
+        // A component's or data asset's fields, from its own type up to (not including) Component or ScriptableObject.
         static IEnumerable<FieldInfo> FieldsOf(Object c)
         {
             for (Type type = c.GetType(); type != typeof(Component) && type != typeof(ScriptableObject); type = type.BaseType)
