@@ -63,8 +63,9 @@ public class Ant : MonoBehaviour
     {
         health -= damage;
 
-        // The reward is paid and the ant destroyed once health reaches zero or below.
-        if (health <= 0)
+        // The reward is paid and the ant destroyed once, by the hit that takes health to zero or
+        // below (a later hit in the same frame finds it already there).
+        if (health <= 0 && health + damage > 0)
         {
             uIGameHandler.Hcoins += reward;
             uIGameHandler.UpdateHcoinsTM();

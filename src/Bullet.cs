@@ -148,8 +148,8 @@ public class Bullet : MonoBehaviour
                 smoke_effect.SetParent(mainTower);
             }
 
-            // Cleared so a later flight can trigger the hit setup again.
-            isBulletHit = false;
+            // isBulletHit stays set until Tower.Shoot clears it for the next flight, so the hit setup
+            // runs once per flight.
             // Only the first child's sprite is hidden; the object stays active.
             gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
         }

@@ -82,7 +82,7 @@ public class CreateLevel : MonoBehaviour
                 // since scene references cannot be stored in the asset.
                 plotsData.plot.GetComponent<Plot>().referenceHandler = _referenceHandler;
                 // Scale is reset on the prefab each pass so clones always start at unit scale.
-                plotsData.plot.transform.localScale = new Vector2(1 , 1);
+                plotsData.plot.transform.localScale = new Vector3(1 , 1, 1);
                 plotsData.plot.transform.position = new Vector2(plotsData.selectedPlots[i].x,
                                                                 plotsData.selectedPlots[i].y);
                 Transform _plot = Instantiate(plotsData.plot);

@@ -105,7 +105,7 @@ public class LevelManager : MonoBehaviour
         selectedLevelSC_obj.layer = 6;
         selectedLevelSC_obj.transform.SetParent(levelDisplay_obj.transform);
         // Reset after SetParent so the preview sits at the container's origin at unit scale.
-        selectedLevelSC_obj.transform.localScale = new Vector2(1, 1);
+        selectedLevelSC_obj.transform.localScale = new Vector3(1, 1, 1);
         selectedLevelSC_obj.transform.localPosition = new Vector3(0, 0, 0);
     }
 

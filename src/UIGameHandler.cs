@@ -165,7 +165,7 @@ public class UIGameHandler : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
 
             // Shows the FPS of the single frame sampled every 0.1 seconds, not an average.
-            float fps = 1.0f / Time.deltaTime;
+            float fps = 1.0f / Time.unscaledDeltaTime;
 
             FPS_TM.text = fps.ToString("00");
         }

@@ -183,6 +183,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
+            Time.unscaledDeltaTime = Step;
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;
             realTime += Step;

@@ -16,6 +16,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 

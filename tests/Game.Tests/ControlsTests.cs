@@ -21,6 +21,9 @@ public class ControlsTests : Driver
         Assert.Equal(("9000", 2.4f, 2f), (Text("Canvas/HUD/Coins"), Get<Bullet>("BuiltTowers/1/Bullet").damage, Get<Tower>("BuiltTowers/1").fireRate));
         Reselect(-5, 3);
         Assert.Equal(("II", "I", "700"), (Text("Canvas/Edit/DamageLevel"), Text("Canvas/Edit/RateLevel"), Text("Canvas/Edit/SellValue")));
+        // Sold from the same selection as an upgrade: the refund counts that upgrade too.
+        Run("press Canvas/Edit/Rate", "press Canvas/Edit/Sell");
+        Assert.Equal("9550", Text("Canvas/HUD/Coins"));
     }
 
     [Fact]
@@ -58,7 +61,7 @@ public class ControlsTests : Driver
         Run("press Canvas/Pause/Resume");
         Assert.Equal((1f, false), (Time.timeScale, Find("Ground_Block").activeSelf));
         Run("press Canvas/HUD/2x", "wait 0.12");
-        Assert.Equal((2f, "30"), (Time.timeScale, Text("Canvas/HUD/FPS")));
+        Assert.Equal((2f, "60"), (Time.timeScale, Text("Canvas/HUD/FPS")));
         Run("press Canvas/HUD/1x");
         Assert.Equal(1f, Time.timeScale);
         Run("press Canvas/HUD/Settings");

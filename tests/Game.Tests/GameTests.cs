@@ -131,6 +131,9 @@ public class GameTests : Driver
         Assert.True(Until(() => hit.activeSelf, 5));
         Assert.True(Vector2.Distance(Get<Bullet>("BuiltTowers/1/Bullet").targetPosition, hit.transform.position) < 0.1f);
         Assert.True(Field<bool>(Get<CameraManager>("Shaker"), "isShake"));
+        // The bomb stays on its point until the next shot: it shakes the camera once, not every frame.
+        Run("wait 0.3");
+        Assert.Equal((false, 0f), (Field<bool>(Get<CameraManager>("Shaker"), "isShake"), At("Shaker").magnitude));
     }
 
     [Fact]
