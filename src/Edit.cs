@@ -136,7 +136,7 @@ public class Edit : MonoBehaviour
     public void Sell()
     {
         //Give player 70% of the tower's cost
-        referenceHandler.uIGameHandler.Hcoins += Mathf.RoundToInt(tower.cost * 0.7f);
+        referenceHandler.uIGameHandler.Hcoins += Mathf.RoundToInt(towerPrice * 0.7f);
         referenceHandler.uIGameHandler.UpdateHcoinsTM();
 
         //Delete tower object
