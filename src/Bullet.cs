@@ -69,15 +69,15 @@ public class Bullet : MonoBehaviour
     {
         if (!isExplodeTower)
         {
-            GoToTarget1();
+            GoToTarget();
         }
         else
         {
-            GoToTarget2();
+            GoToTargetPosition();
         }
     }
 
-    void GoToTarget1()
+    void GoToTarget()
     {
         // The target is re-read each frame, so the bullet follows whichever enemy is nearest now.
         target = tower.nearestEnemy;
@@ -100,7 +100,7 @@ public class Bullet : MonoBehaviour
 
     }
 
-    void GoToTarget2()
+    void GoToTargetPosition()
     {
         transform.position = Vector2.MoveTowards(transform.position, targetPosition, speed * Time.deltaTime);
         distanceToTargetPos = Vector2.Distance(transform.position, targetPosition);
