@@ -48,7 +48,6 @@ public class BuildTower : MonoBehaviour
                 // A negative remainder means the tower costs more than the player holds.
                 if(HcoinsRest >= 0 && uIGameHandler.Hcoins >= 0)
                 {
-                    {
                     // The coin total is replaced by the precomputed remainder, not reduced here.
                     uIGameHandler.Hcoins = HcoinsRest;
                     uIGameHandler.UpdateHcoinsTM();
@@ -68,7 +67,6 @@ public class BuildTower : MonoBehaviour
                     BuildSmokeEffect();
                     build_effect_obj.SetActive(true);
                     StartCoroutine(CleanClose());
-                    }
                 }
                 else
                 {
@@ -144,7 +142,6 @@ IEnumerator CleanClose()
     {
         PlotSelected =  -1;
         int plots_size = plots_obj.GetComponentsInChildren<Transform>().Length;
-        plots_Tran  = new Transform[plots_size];
         // GetComponentsInChildren includes plots_obj itself at index 0, so real plots start at 1.
         plots_Tran = plots_obj.GetComponentsInChildren<Transform>();
          plots = new Plot[plots_size];

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Pre-creates 100 inactive ants, each slightly stronger than the last, and releases one every 0.8

@@ -17,9 +17,8 @@ public class TestingScript : MonoBehaviour
     /// </summary>
     public void OnMouseDown()
     {
-        var spawn = tower;
-        spawn.SetActive(true);
-        Instantiate(spawn, transform.position, Quaternion.identity);
+        tower.SetActive(true);
+        Instantiate(tower, transform.position, Quaternion.identity);
         Color temp_color;
         temp_color = gameObject.GetComponent<SpriteRenderer>().color;
         // Makes this sprite fully opaque after the tower is placed.
