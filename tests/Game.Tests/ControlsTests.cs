@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 and 14-17: editing towers, time, camera, in-game sound and leaving.
+// Editing towers, time, camera, in-game sound and leaving.
 public class ControlsTests : Driver
 {
     // A click on the map closes the edit panel, then a click on the tower opens it anew.

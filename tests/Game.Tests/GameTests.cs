@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7-11 and 13: the game scene as the menu's Start loads it.
+// The game scene as the menu's Start loads it.
 public class GameTests : Driver
 {
     static Transform Children(string path) => Find(path).transform;

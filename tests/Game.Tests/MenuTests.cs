@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-6: the main menu.
+// The main menu.
 public class MenuTests : Driver
 {
     static readonly string[] Labels =

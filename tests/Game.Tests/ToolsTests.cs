@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 18-21: the tools scene, started as `Play -- 7`.
+// The tools scene, started as `Play -- 7`.
 public class ToolsTests : Driver
 {
     public ToolsTests() : base(7) { }
