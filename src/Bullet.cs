@@ -58,7 +58,7 @@ public class Bullet : MonoBehaviour
             {
                 isBulletHit = true;
                 src.pitch = Random.Range(.97f, 1.03f);
-                src.PlayOneShot(soundManagerData.HitSFXx(hitSFXid));
+                src.PlayOneShot(soundManagerData.HitSFX(hitSFXid));
             }
             target.gameObject.GetComponent<Ant>().DamageAnt(damage);
             ResetBullet();
@@ -123,7 +123,7 @@ public class Bullet : MonoBehaviour
             src.pitch = Random.Range(.97f, 1.03f);
             if (isSFXplaying == false)
             {
-                src.PlayOneShot(soundManagerData.HitSFXx(hitSFXid));
+                src.PlayOneShot(soundManagerData.HitSFX(hitSFXid));
             }
 
             // Set after playing, so later arrivals of this bullet no longer play the sound.

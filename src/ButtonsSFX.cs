@@ -23,7 +23,7 @@ public class ButtonsSFX : MonoBehaviour
     public void Play_Building_Button_SFX(int SFXID_BT)
     {
         PitchSFX();
-        src.PlayOneShot(soundManagerData.ShootSFXx(SFXID_BT));
+        src.PlayOneShot(soundManagerData.ShootSFX(SFXID_BT));
     }
 
     public void Mute_Unmute_SFX(int SFXID_SFX)

@@ -63,7 +63,7 @@ public class SoundManagerData : ScriptableObject
     /// Tower IDs 1 to 6 map to the six tower shoot clips; an unknown ID returns the previously
     /// selected shoot clip, so a stale sound plays instead of silence.
     /// </summary>
-    public AudioClip ShootSFXx(int SFXID)
+    public AudioClip ShootSFX(int SFXID)
     {
         switch(SFXID)
         {
@@ -89,10 +89,10 @@ public class SoundManagerData : ScriptableObject
         return selected_Shoot_SFX;
     }
     /// <summary>
-    /// Uses the same 1 to 6 tower numbering as ShootSFXx; keep both switches in step when adding a
+    /// Uses the same 1 to 6 tower numbering as ShootSFX; keep both switches in step when adding a
     /// tower.
     /// </summary>
-    public AudioClip HitSFXx(int _SFXID)
+    public AudioClip HitSFX(int _SFXID)
     {
         switch(_SFXID)
         {

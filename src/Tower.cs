@@ -215,7 +215,7 @@ public class Tower : MonoBehaviour
         }
 
         src.pitch = Random.Range(0.97f, 1.03f);
-        src.PlayOneShot(soundManagerData.ShootSFXx(shootSFXid));
+        src.PlayOneShot(soundManagerData.ShootSFX(shootSFXid));
 
         towerAnimator.Play(animatorName); 
         // The single bullet is moved and retargeted on each shot, so a new shot restarts any
